@@ -572,6 +572,7 @@ class GallaroSNormal
             try
             {
                 string ver0TimeFile = Application.StartupPath + @"\sysexefiletime.txt";
+                CreateFolderIfNotExist(Application.StartupPath + @"\tmp");
                 if (qClass == null || !Regex.IsMatch(qClass, "^[A-Za-z0-9_]+$"))
                 {
                     WriteLog("Data2SysFileBadClass");
