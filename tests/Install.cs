@@ -16,6 +16,8 @@ namespace DalneTo.Tests {
     /// </summary>
     sealed class Install : IDisposable {
         public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        /// <summary>The built zxrdexam.exe stand-in, as a teacher computer serves it.</summary>
+        public static readonly byte[] Exam = File.ReadAllBytes(Path.Combine(Bin, "zxrdexam.exe"));
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "dalneto-" + Guid.NewGuid().ToString("N"));
         Process program;
 

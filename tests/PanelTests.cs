@@ -40,7 +40,7 @@ namespace DalneTo.Tests {
         [Fact]
         public void StartButtonLaunchesTheExamAtOnce() {
             Teacher.Reset();
-            Teacher.File("sysdll", "zxrdexam.exe", File.ReadAllBytes(Path.Combine(Install.Bin, "zxrdexam.exe")));
+            Teacher.File("sysdll", "zxrdexam.exe", Install.Exam);
             using (Install app = new Install()) {
                 app["connect.ini"] = "127.0.0.1";
                 app.Start();

@@ -4,12 +4,10 @@ using Xunit;
 
 namespace DalneTo.Tests {
     public class TeacherDatabaseTests {
-        static readonly byte[] Exam = File.ReadAllBytes(Path.Combine(Install.Bin, "zxrdexam.exe"));
-
         [Fact]
         public void DatabaseLinkFetchesTheFilesAndLaunchesTheExamProgram() {
             Teacher.Reset();
-            Teacher.File("sysdll", "zxrdexam.exe", Exam);
+            Teacher.File("sysdll", "zxrdexam.exe", Install.Exam);
             Teacher.Value("km", "abcd");
             Teacher.File("abcd", "paper1", "subject abcd structure");
             Teacher.Value("fm", "xy");
@@ -19,7 +17,7 @@ namespace DalneTo.Tests {
                 app["connect.ini"] = "127.0.0.1";
                 app.Start();
                 Assert.True(app.Exits(40));
-                Assert.Equal(Exam, File.ReadAllBytes(Path.Combine(app.Dir, "zxrdexam.exe")));
+                Assert.Equal(Install.Exam, File.ReadAllBytes(Path.Combine(app.Dir, "zxrdexam.exe")));
                 Assert.Equal("subject abcd structure", app["zxrddata/zxrditdata/areadata/abcd/paper1.rar"]);
                 Assert.Equal("paper xy layout", app["zxrddata/img/xy/layout1.rar"]);
                 Assert.Equal("[ABCD]-<考试>-(中学)", app["kmdm.txt"]);
@@ -32,7 +30,7 @@ namespace DalneTo.Tests {
         [Fact]
         public void PortTailIsCutShortPortIniMeans5166AndOnlyChangedFilesAreFetched() {
             Teacher.Reset();
-            Teacher.File("sysdll", "zxrdexam.exe", Exam);
+            Teacher.File("sysdll", "zxrdexam.exe", Install.Exam);
             Teacher.File("sysdll", "softvers.ini", "version=2.0.0");
             using (Install app = new Install()) {
                 app["connect.ini"] = "127.0.0.1:3306";
