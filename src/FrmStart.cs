@@ -145,7 +145,8 @@ namespace DalneTo {
             timeCount = -1;
         }
         private void timer1_Tick(object sender, System.EventArgs e) {
-            timeCount--;
+            // Atomic, so a value that a download thread sets at the same moment is not lost.
+            Interlocked.Decrement(ref timeCount);
             // Only the first tick lands here. The 50 set here is replaced by whatever FindSerIP
             // chooses.
             if (timeCount >= 90) {
@@ -212,9 +213,11 @@ namespace DalneTo {
         private string GetPing(string host) {
             Ping ping = new Ping();
             // Send blocks the UI thread until a reply arrives or the timeout passes.
-            PingReply reply = ping.Send(host);
+            // An empty or unresolvable address throws, and is shown as a failed request.
+            PingReply reply = null;
+            try { reply = ping.Send(host); } catch (Exception) { } finally { ping.Dispose(); }
             StringBuilder br = new StringBuilder();
-            if (reply.Status == IPStatus.Success) {
+            if (reply != null && reply.Status == IPStatus.Success) {
                 br.AppendLine(lblIP.Text);
                 br.AppendLine("");
                 br.AppendLine(string.Format("Address: {0} ", reply.Address.ToString()));
@@ -225,7 +228,7 @@ namespace DalneTo {
                 br.AppendLine(""); 
                 br.AppendLine(string.Format("可以ping通，上面是详情。", reply.Buffer.Length));
                 br.AppendLine("若不能连接到教师机，请检查教师机防火墙是否关闭。");
-            } else if (reply.Status == IPStatus.TimedOut) {
+            } else if (reply != null && reply.Status == IPStatus.TimedOut) {
                 br.AppendLine(lblIP.Text);
                 br.AppendLine("ping "+host); 
                 br.AppendLine("请求超时！\r\n请检查：\r\n防火墙是否关闭、网线是否松动、教师机IP是否正确。");

@@ -569,6 +569,7 @@ class GallaroSNormal
 
    public int Data2SysFile(string serIP, string dataPort,string qClass)
         {
+            MySqlDataReader dataReader = null;
             try
             {
                 string ver0TimeFile = Application.StartupPath + @"\sysexefiletime.txt";
@@ -581,7 +582,7 @@ class GallaroSNormal
      
                 string sqlstr = "SELECT DISTINCT fileName,filePath,fileBin,md5 FROM datafile_" + qClass; 
                 string connectionString = "server=" + serIP + ";port=" + dataPort + ";Database=zxrdtser;User Id=root;password=pass" ;
-                MySqlDataReader dataReader = MySqlLight.GetReader(connectionString, sqlstr, null);
+                dataReader = MySqlLight.GetReader(connectionString, sqlstr, null);
                 if (dataReader == null)
                 {
                     WriteLog("Data2SysFileNull");
@@ -605,8 +606,13 @@ class GallaroSNormal
                         }
                     }
                     string destPath = Application.StartupPath + @"\" + filePath;
-                    CreateFolderIfNotExist(destPath);
                     string o2Path = destPath + @"\" + fileName + exttype;
+                    // A row whose path or name leads out of the install folder (its folder, its file or
+                    // the download's tmp file) is skipped.
+                    string root = Path.GetFullPath(Application.StartupPath) + Path.DirectorySeparatorChar;
+                    Func<string, bool> inside = path => Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar)).StartsWith(root, StringComparison.OrdinalIgnoreCase);
+                    if (!inside(destPath + @"\") || !inside(o2Path) || !inside(Application.StartupPath + @"\tmp\" + fileName + "_d.zip")) continue;
+                    CreateFolderIfNotExist(destPath);
                     int isLoad = 1;
                     WriteLog("Data2SysFile" + fileName + "_read");
 
@@ -630,6 +636,7 @@ class GallaroSNormal
             }
             catch (Exception ex)
             {
+                if (dataReader != null) dataReader.Close();
                 WriteLog("Data2SysFile" + ex.Message );
                 return 0;
             }
@@ -673,14 +680,16 @@ class GallaroSNormal
    {
        string tmpFile = filename0 + "_1";
        DeleteFile(tmpFile);
+       HttpWebResponse httpResp = null;
+       Stream fs = null;
 
        try
          {
            HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(URL); 
-           HttpWebResponse httpResp = (HttpWebResponse)httpReq.GetResponse();
+           httpResp = (HttpWebResponse)httpReq.GetResponse();
            long totalBytes = httpResp.ContentLength;
            Stream ns = httpResp.GetResponseStream();
-           Stream fs = new FileStream(tmpFile, FileMode.Create);
+           fs = new FileStream(tmpFile, FileMode.Create);
            long curBytes = 0;
            int readBytes = 0; 
            byte[] buffer = new byte[1024];
@@ -694,11 +703,14 @@ class GallaroSNormal
            }
            fs.Close();
            ns.Close();
+           httpResp.Close();
            WriteLog(URL + tmpFile + "_sucWeb");
-           FileCopy(tmpFile, filename0,true);
+           if (FileCopy(tmpFile, filename0,true) == 0) return 0;
          }
        catch (Exception ex)
        {
+           if (fs != null) fs.Close();
+           if (httpResp != null) httpResp.Close();
            WriteLog(URL +ex.Message);
            return 0;
        }
@@ -709,11 +721,12 @@ class GallaroSNormal
        string strResult = "NoData";
        try
        {  
-           System.Text.Encoding codeType = Encoding.Default;
+           System.Text.Encoding codeType = Encoding.GetEncoding(enCoding);
            HttpWebRequest myReq = (HttpWebRequest)HttpWebRequest.Create(uri);
            Stream receviceStream = myReq.GetResponse().GetResponseStream();
            StreamReader readStream = new StreamReader(receviceStream, codeType);
            strResult = readStream.ReadToEnd();
+           readStream.Close();
        }
        catch (Exception ex)
        {

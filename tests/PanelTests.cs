@@ -15,6 +15,7 @@ namespace DalneTo.Tests {
                 string reply = (string)getPing.Invoke(form, new object[] { "127.0.0.1" });
                 Assert.Contains("Address: 127.0.0.1", reply);
                 Assert.Contains("可以ping通", reply);
+                Assert.Contains("请求失败", (string)getPing.Invoke(form, new object[] { "nosuchhost" })); // a name that does not resolve
             }
         }
 

@@ -8,6 +8,8 @@ namespace DalneTo.Tests {
         public void DatabaseLinkFetchesTheFilesAndLaunchesTheExamProgram() {
             Teacher.Reset();
             Teacher.File("sysdll", "zxrdexam.exe", Install.Exam);
+            string outside = "dalneto-" + Guid.NewGuid().ToString("N");
+            Teacher.File("sysdll", @"..\" + outside, "a file named above the install folder");
             Teacher.Value("km", "abcd");
             Teacher.File("abcd", "paper1", "subject abcd structure");
             Teacher.Value("fm", "xy");
@@ -23,6 +25,7 @@ namespace DalneTo.Tests {
                 Assert.Equal("[ABCD]-<考试>-(中学)", app["kmdm.txt"]);
                 Assert.Equal("第一中学", app["school.txt"]);
                 Assert.NotNull(app["sysexefiletime.txt"]);
+                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), outside)));
                 Assert.True(Install.Until(() => app.Launches == 1, 5));
             }
         }
