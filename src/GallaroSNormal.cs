@@ -588,6 +588,10 @@ class GallaroSNormal
                     WriteLog("Data2SysFileNull");
                     return 0;
                 }
+                // A row whose path or name leads out of the install folder (its folder, its file or
+                // the download's tmp file) is skipped.
+                string root = Path.GetFullPath(Application.StartupPath) + Path.DirectorySeparatorChar;
+                Func<string, bool> inside = path => Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar)).StartsWith(root, StringComparison.OrdinalIgnoreCase);
                 while (dataReader.Read())
                 {
                     string fileName = ObjectToString(dataReader["fileName"]);
@@ -607,10 +611,6 @@ class GallaroSNormal
                     }
                     string destPath = Application.StartupPath + @"\" + filePath;
                     string o2Path = destPath + @"\" + fileName + exttype;
-                    // A row whose path or name leads out of the install folder (its folder, its file or
-                    // the download's tmp file) is skipped.
-                    string root = Path.GetFullPath(Application.StartupPath) + Path.DirectorySeparatorChar;
-                    Func<string, bool> inside = path => Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar)).StartsWith(root, StringComparison.OrdinalIgnoreCase);
                     if (!inside(destPath + @"\") || !inside(o2Path) || !inside(Application.StartupPath + @"\tmp\" + fileName + "_d.zip")) continue;
                     CreateFolderIfNotExist(destPath);
                     int isLoad = 1;
