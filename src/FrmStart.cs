@@ -241,14 +241,14 @@ namespace DalneTo {
         }
 
         private void btnAutoIP_Click(object sender, EventArgs e) {
-            string gallaroReceive = Application.StartupPath + "\\GallaroReceive.exe";
-            if (!File.Exists(gallaroReceive)) return;
+            string fileName = Application.StartupPath + "\\GallaroReceive.exe";
+            if (!File.Exists(fileName)) return;
             // Blocks the UI until the helper exits. Its result is read back from udpip.ini, not
             // from the process.
-            System.Diagnostics.Process.Start(gallaroReceive).WaitForExit();
+            System.Diagnostics.Process.Start(fileName).WaitForExit();
             Thread.Sleep(1000);
-            gallaroReceive = Application.StartupPath + "\\udpip.ini";
-            string ipStr = GallaroSNormal.ReadSingleFile(gallaroReceive);
+            fileName = Application.StartupPath + "\\udpip.ini";
+            string ipStr = GallaroSNormal.ReadSingleFile(fileName);
             txtSerIP.Text = ipStr;
         }
 	}

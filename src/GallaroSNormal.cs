@@ -31,13 +31,13 @@ class GallaroSNormal
 
         public static int ObjectToInt(Object txtStr)
         { if (txtStr == null) return 0;
-            string gallaroString = txtStr.ToString();
-            int gallaroInt = 0;
-            if (IsInteger(gallaroString))
+            string intString = txtStr.ToString();
+            int intValue = 0;
+            if (IsInteger(intString))
             {
-                gallaroInt = Convert.ToInt32(gallaroString);
+                intValue = Convert.ToInt32(intString);
             }
-            return gallaroInt;
+            return intValue;
         }
 
          
@@ -562,8 +562,8 @@ class GallaroSNormal
             if (serIP.IndexOf("http") < 0) url =  "http://" + serIP +"/sysdll/";
             string urlfile = url + "zxrdexam.exe";
 
-            string o2Path = Application.StartupPath + @"\zxrdexam.exe";
-            int isSuc = downFileByWeb(urlfile, o2Path);
+            string destFile = Application.StartupPath + @"\zxrdexam.exe";
+            int isSuc = downFileByWeb(urlfile, destFile);
             return isSuc;
    }
 
@@ -610,15 +610,15 @@ class GallaroSNormal
                         }
                     }
                     string destPath = Application.StartupPath + @"\" + filePath;
-                    string o2Path = destPath + @"\" + fileName + exttype;
-                    if (!inside(destPath + @"\") || !inside(o2Path) || !inside(Application.StartupPath + @"\tmp\" + fileName + "_d.zip")) continue;
+                    string destFile = destPath + @"\" + fileName + exttype;
+                    if (!inside(destPath + @"\") || !inside(destFile) || !inside(Application.StartupPath + @"\tmp\" + fileName + "_d.zip")) continue;
                     CreateFolderIfNotExist(destPath);
                     int isLoad = 1;
                     WriteLog("Data2SysFile" + fileName + "_read");
 
-                    if (File.Exists(o2Path))
+                    if (File.Exists(destFile))
                     {
-                        string md5a = GetMD5HashFromFile(o2Path);
+                        string md5a = GetMD5HashFromFile(destFile);
                         string md5b = ObjectToString(dataReader["md5"]);
                         if (md5a == md5b) isLoad = 0;
                         WriteLog("Data2SysFile" + fileName + isLoad );
@@ -626,7 +626,7 @@ class GallaroSNormal
                     if (isLoad == 1)
                     {
                         object byteOb = dataReader["fileBin"];
-                        downSysFile((byte[])byteOb, o2Path,fileName); 
+                        downSysFile((byte[])byteOb, destFile,fileName); 
                     }
                 }
                 dataReader.Close();
@@ -642,11 +642,11 @@ class GallaroSNormal
             }
         }
 
-   private void downSysFile(byte[] fileBytes, string o2Path, string fileName)
+   private void downSysFile(byte[] fileBytes, string destFile, string fileName)
         {
             try
             {
-                if (File.Exists(o2Path) && IsFileInUse(o2Path)) return;
+                if (File.Exists(destFile) && IsFileInUse(destFile)) return;
                 string tmpFile = Application.StartupPath + @"\tmp\" + fileName + "_d.zip";
             
                 DeleteFile(tmpFile);
@@ -661,7 +661,7 @@ class GallaroSNormal
                     if (fileL > 10)
                     {
         
-                        File.Copy(tmpFile, o2Path, true);
+                        File.Copy(tmpFile, destFile, true);
                         WriteLog("DownEnd" + fileName );
                     }
                     if(!IsFileInUse(tmpFile))
@@ -723,8 +723,8 @@ class GallaroSNormal
        {  
            System.Text.Encoding codeType = Encoding.GetEncoding(enCoding);
            HttpWebRequest myReq = (HttpWebRequest)HttpWebRequest.Create(uri);
-           Stream receviceStream = myReq.GetResponse().GetResponseStream();
-           StreamReader readStream = new StreamReader(receviceStream, codeType);
+           Stream receiveStream = myReq.GetResponse().GetResponseStream();
+           StreamReader readStream = new StreamReader(receiveStream, codeType);
            strResult = readStream.ReadToEnd();
            readStream.Close();
        }
