@@ -23,7 +23,7 @@ namespace DalneTo {
             timer1.Enabled = true;
             string sIcon = Application.StartupPath+ "\\itmul.ico";
             if (File.Exists(sIcon)) {
-                this.Icon = new Icon(Application.StartupPath + "\\itmul.ico");
+                this.Icon = new Icon(sIcon);
             }
             } catch {
             }
@@ -31,7 +31,7 @@ namespace DalneTo {
         private void SetPosition() {
             string schoolFile = Application.StartupPath + "\\school.txt";
             lblSchool.Text = GallaroSNormal.ReadSingleFile(schoolFile);
-            string brand = (GallaroSNormal.ReadSingleFile(Application.StartupPath + "\\startbrand.txt")).Trim();
+            string brand = GallaroSNormal.ReadSingleFile(Application.StartupPath + "\\startbrand.txt").Trim();
             // An empty or blank startbrand.txt falls back to the default brand.
             if (brand == "") brand = "示例";
             label1.Text = brand + "考试练习系统学生端";
@@ -114,7 +114,7 @@ namespace DalneTo {
             // "[ABCD]-<考试>-(中学)", and its own file set is fetched.
             if (kmCode.Length == 4) {
                 string strFile = Application.StartupPath + "\\kmdm.txt";
-                string kmMc; kmMc = "[" + kmCode.ToUpper() + "]-<考试>-(中学)";
+                string kmMc = "[" + kmCode.ToUpper() + "]-<考试>-(中学)";
                 GallaroSNormal.WriteFile(strFile, kmMc); // 科目名称 存储到 kmdm.txt
                 new GallaroSNormal().Data2SysFile(serIP, kPort, kmCode); // 数据结构文件
             }
@@ -199,7 +199,7 @@ namespace DalneTo {
         }
 
         static string getPort() {
-            string kPort = (GallaroSNormal.ReadSingleFile(Application.StartupPath + "\\port.ini")).Trim();
+            string kPort = GallaroSNormal.ReadSingleFile(Application.StartupPath + "\\port.ini").Trim();
             // Fewer than 3 characters in port.ini, including an empty file, falls back to 5166.
             if (kPort == null || kPort.Length < 3)  kPort = "5166";
             return kPort;
@@ -207,8 +207,7 @@ namespace DalneTo {
 
         private void btnSetPing_Click(object sender, EventArgs e) {
             string serIP = txtSerIP.Text.Trim();
-            string retStr=GetPing(serIP);
-            MessageBox.Show(retStr);
+            MessageBox.Show(GetPing(serIP));
         }
         private string GetPing(string host) {
             Ping ping = new Ping();
@@ -226,7 +225,7 @@ namespace DalneTo {
                 br.AppendLine(string.Format("Don't fragment: {0} ", reply.Options.DontFragment));
                 br.AppendLine(string.Format("Buffer size: {0} ", reply.Buffer.Length));
                 br.AppendLine(""); 
-                br.AppendLine(string.Format("可以ping通，上面是详情。", reply.Buffer.Length));
+                br.AppendLine("可以ping通，上面是详情。");
                 br.AppendLine("若不能连接到教师机，请检查教师机防火墙是否关闭。");
             } else if (reply != null && reply.Status == IPStatus.TimedOut) {
                 br.AppendLine(lblIP.Text);
@@ -248,8 +247,7 @@ namespace DalneTo {
             System.Diagnostics.Process.Start(fileName).WaitForExit();
             Thread.Sleep(1000);
             fileName = Application.StartupPath + "\\udpip.ini";
-            string ipStr = GallaroSNormal.ReadSingleFile(fileName);
-            txtSerIP.Text = ipStr;
+            txtSerIP.Text = GallaroSNormal.ReadSingleFile(fileName);
         }
 	}
 }

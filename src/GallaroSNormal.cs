@@ -25,8 +25,7 @@ class GallaroSNormal
         public static string ObjectToString(Object txtStr)
         {
             if (txtStr == null) return "";
-            string myString = txtStr.ToString().Trim();
-            return myString;
+            return txtStr.ToString().Trim();
         }
 
         public static int ObjectToInt(Object txtStr)
@@ -123,7 +122,7 @@ class GallaroSNormal
         {
             if (oStr == null) return null;
             List<string> oList = new List<string>();
-            string[] iStrings = oStr.ToString().Split(splitChar);
+            string[] iStrings = oStr.Split(splitChar);
             if (listCount == 0) listCount = iStrings.Length;
             for (int i = 0; i < listCount; i++)
             {
@@ -172,8 +171,7 @@ class GallaroSNormal
                 {
                     Directory.CreateDirectory(dirPath);
                 }
-                Encoding oCode = Encoding.Default;
-                File.WriteAllText(fileName, fileTxt, oCode);
+                File.WriteAllText(fileName, fileTxt, Encoding.Default);
             }
             catch
             {
@@ -563,8 +561,7 @@ class GallaroSNormal
             string urlfile = url + "zxrdexam.exe";
 
             string destFile = Application.StartupPath + @"\zxrdexam.exe";
-            int isSuc = downFileByWeb(urlfile, destFile);
-            return isSuc;
+            return downFileByWeb(urlfile, destFile);
    }
 
    public int Data2SysFile(string serIP, string dataPort,string qClass)
@@ -625,8 +622,7 @@ class GallaroSNormal
                     }
                     if (isLoad == 1)
                     {
-                        object byteOb = dataReader["fileBin"];
-                        downSysFile((byte[])byteOb, destFile,fileName); 
+                        downSysFile((byte[])dataReader["fileBin"], destFile,fileName); 
                     }
                 }
                 dataReader.Close();
@@ -657,8 +653,7 @@ class GallaroSNormal
                 fs.Close();
                 if (File.Exists(tmpFile))
                 {
-                    long fileL = GetFileSize(tmpFile);
-                    if (fileL > 10)
+                    if (GetFileSize(tmpFile) > 10)
                     {
         
                         File.Copy(tmpFile, destFile, true);

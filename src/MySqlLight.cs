@@ -23,8 +23,7 @@ namespace DalneTo {
                 }
                 return null;
             } catch (Exception ex) {
-                string strInfo = "连续失败" + ex.Message;
-                WriteLog(strInfo);
+                WriteLog("连续失败" + ex.Message);
                 return null;
             }
         }
